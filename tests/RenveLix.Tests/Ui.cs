@@ -39,11 +39,32 @@ namespace RenveLix.Tests
             return true;
         }
 
-        /// <summary>Abre a janela como o Program faz, numa thread de UI própria.</summary>
+        // Uma thread de UI para todos os testes, como a do Program (o Mono liga o contexto
+        // de sincronização do WinForms à primeira thread que cria controles).
+        private static readonly Control Ui = StartUiThread();
+
+        private static Control StartUiThread()
+        {
+            var ready = new ManualResetEvent(false);
+            Control ui = null;
+            var t = new Thread(() =>
+            {
+                ui = new Control();
+                ui.CreateControl();
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            ready.WaitOne();
+            return ui;
+        }
+
+        /// <summary>Abre a janela como o Program faz, na thread de UI.</summary>
         public static void Run(Action<LauncherWindow> body)
         {
             ExceptionDispatchInfo error = null;
-            var t = new Thread(() =>
+            Ui.Invoke(new Action(() =>
             {
                 try
                 {
@@ -54,10 +75,7 @@ namespace RenveLix.Tests
                     }
                 }
                 catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); }
-            });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
+            }));
             if (error != null) error.Throw();
         }
     }
