@@ -24,7 +24,7 @@ namespace RenveLix.Tests
             return (T)typeof(Form1).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
         }
 
-        public string Phase { get { return typeof(Form1).GetField("_phase", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this).ToString(); } }
+        public string Phase { get { return Get<object>("_phase").ToString(); } }
 
         /// <summary>Processa mensagens até a condição valer ou o tempo acabar.</summary>
         public bool WaitFor(Func<bool> condition, int ms = 15000)
