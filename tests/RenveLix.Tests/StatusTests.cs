@@ -16,7 +16,7 @@ namespace RenveLix.Tests
         {
             var l = new TcpListener(IPAddress.Parse(LauncherConfig.ServerHost), LauncherConfig.ServerPort);
             l.Start();
-            Task.Run(() =>
+            Task.Factory.StartNew(() =>
             {
                 using (var c = l.AcceptTcpClient())
                 {
@@ -27,7 +27,7 @@ namespace RenveLix.Tests
                     var b = Encoding.UTF8.GetBytes(reply);
                     s.Write(b, 0, b.Length);
                 }
-            });
+            }, TaskCreationOptions.LongRunning); // thread própria: não disputa o pool com o QueryAsync
             return l;
         }
 
